@@ -79,23 +79,26 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static readonly string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json");
-
-		static Dictionary<string, string> Load() =>
+		static readonly Dictionary<string, string> prefs =
 			File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)) : new Dictionary<string, string>();
 
 		static void Set(string key, string value)
 		{
-			var prefs = Load();
 			prefs[key] = value;
 			File.WriteAllText(file, JsonSerializer.Serialize(prefs));
 		}
 
-		public static bool HasKey(string key) => Load().ContainsKey(key);
+		public static bool HasKey(string key) => prefs.ContainsKey(key);
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-		public static int GetInt(string key) => Load().TryGetValue(key, out var value) ? int.Parse(value) : 0;
+		public static int GetInt(string key) => prefs.TryGetValue(key, out var value) ? int.Parse(value) : 0;
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static string GetString(string key) => Load().TryGetValue(key, out var value) ? value : "";
-		public static void DeleteAll() { File.Delete(file); }
+		public static string GetString(string key) => prefs.TryGetValue(key, out var value) ? value : "";
+
+		public static void DeleteAll()
+		{
+			prefs.Clear();
+			File.Delete(file);
+		}
 	}
 
 	// Writes and reads an object's public fields, as the engine does.
