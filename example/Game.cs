@@ -70,6 +70,12 @@ public static class Game
 		return sound;
 	}
 
+	static void Tap(GameObject button)
+	{
+		foreach (var message in tap)
+			button.SendMessage(message);
+	}
+
 	public static void Send(GameObject[] scene, string message)
 	{
 		foreach (var gameObject in scene)
@@ -87,9 +93,9 @@ public static class Game
 		{
 			switch (words[0])
 			{
-				case "score": foreach (var message in tap) scene[0].SendMessage(message); break;
-				case "leader": foreach (var message in tap) scene[1].SendMessage(message); break;
-				case "achievements": foreach (var message in tap) scene[2].SendMessage(message); break;
+				case "score": Tap(scene[0]); break;
+				case "leader": Tap(scene[1]); break;
+				case "achievements": Tap(scene[2]); break;
 				case "next": scene[0].SendMessage("OnClickNextBttn"); break;
 				case "ads": scene[0].SendMessage("OnClickAdsBttn"); break;
 				default: Console.WriteLine("actions: score, leader, achievements, next, ads, each with an optional number of repeats"); return;

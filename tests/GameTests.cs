@@ -124,7 +124,6 @@ public class GameTests
 	}
 
 	// Jobs 7 and 8
-
 	[Fact]
 	public void The_leaderboard_button_opens_the_leaderboard()
 	{
