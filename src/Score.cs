@@ -53,6 +53,7 @@ public class Score : MonoBehaviour {
 	private const string every100ad = "INTERSTITIAL_AD_UNIT_ID";
 
 	private InterstitialAd ad;
+	private long adLoadedAt;
 
 	void Awake()
 	{
@@ -310,8 +311,10 @@ public class Score : MonoBehaviour {
 			Social.ReportProgress(achievement13, 100.0f, (bool success) => { });
 		}
 
-		if (count > 0 && count % 100 == 30)
+		if (count > 0 && count % 100 == 30 && count != adLoadedAt)
 		{
+			adLoadedAt = count;
+			ad.Destroy();
 			ad = new InterstitialAd(every100ad);
 			AdRequest request2 = new AdRequest.Builder().Build();
 			ad.LoadAd(request2);
@@ -347,6 +350,7 @@ public class Score : MonoBehaviour {
 
         if (count == 50)
         {
+			ad.Destroy();
 			ad = new InterstitialAd(every100ad);
 			AdRequest request2 = new AdRequest.Builder().Build();
 			ad.LoadAd(request2);

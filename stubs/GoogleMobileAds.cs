@@ -1,5 +1,5 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api), an ad service that cannot be had here:
-// loading or showing an ad prints one line saying which.
+// loading, showing or destroying an ad prints one line saying which.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -41,5 +41,6 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request) { Console.WriteLine($"[Mobile Ads] interstitial {adUnitId} loaded"); }
 		public void Show() { Console.WriteLine($"[Mobile Ads] interstitial {adUnitId} shown"); }
+		public void Destroy() { Console.WriteLine($"[Mobile Ads] interstitial {adUnitId} destroyed"); }
 	}
 }

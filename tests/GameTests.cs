@@ -66,6 +66,7 @@ public class GameTests
 		Clear();
 		Game.Act(scene, "score");
 		Assert.Equal(1, Count("[Mobile Ads] interstitial INTERSTITIAL_AD_UNIT_ID loaded"));
+		Assert.Equal(1, Count("[Mobile Ads] interstitial INTERSTITIAL_AD_UNIT_ID destroyed"));
 	}
 
 	// Job 3
@@ -76,6 +77,9 @@ public class GameTests
 		var score = scene[0].GetComponent<Score>();
 		Game.Act(scene, "score 30");
 		Assert.Equal(2, Count("[Mobile Ads] interstitial INTERSTITIAL_AD_UNIT_ID loaded"));
+		Game.Send(scene, "FixedUpdate");
+		Assert.Equal(2, Count("[Mobile Ads] interstitial INTERSTITIAL_AD_UNIT_ID loaded"));
+		Assert.Equal(1, Count("[Mobile Ads] interstitial INTERSTITIAL_AD_UNIT_ID destroyed"));
 		Game.Act(scene, "score 20");
 		Assert.Equal("score: 50 | ads button: shown | great panel: 2000 XP! | next button: shown", Game.Screen(scene));
 		Assert.True(score.Stars.activeSelf);
