@@ -67,8 +67,7 @@ public class Score : MonoBehaviour {
         }
 
 		if(!PlayerPrefs.HasKey("sv")){
-			var sstj = JsonUtility.ToJson(stj);
-			PlayerPrefs.SetString("sv", sstj);
+			PlayerPrefs.SetString("sv", JsonUtility.ToJson(stj));
 		}else{
 			stj = JsonUtility.FromJson<SaveToJson>(PlayerPrefs.GetString("sv"));
 		}
@@ -360,7 +359,6 @@ public class Score : MonoBehaviour {
 
 	public void Save()
 	{
-		string output = JsonUtility.ToJson(stj);
-		PlayerPrefs.SetString("sv", output);
+		PlayerPrefs.SetString("sv", JsonUtility.ToJson(stj));
 	}
 }
