@@ -80,12 +80,10 @@ public class Score : MonoBehaviour {
 
 
 		var bannerView = new BannerView(banner, AdSize.SmartBanner, AdPosition.Bottom);
-		AdRequest request = new AdRequest.Builder().Build();
-		bannerView.LoadAd(request);
+		bannerView.LoadAd(new AdRequest.Builder().Build());
 
 		ad = new InterstitialAd(every100ad);
-		AdRequest request2 = new AdRequest.Builder().Build();
-		ad.LoadAd(request2);
+		ad.LoadAd(new AdRequest.Builder().Build());
 	}
 
 	void OnMouseDown()
@@ -315,8 +313,7 @@ public class Score : MonoBehaviour {
 			adLoadedAt = count;
 			ad.Destroy();
 			ad = new InterstitialAd(every100ad);
-			AdRequest request2 = new AdRequest.Builder().Build();
-			ad.LoadAd(request2);
+			ad.LoadAd(new AdRequest.Builder().Build());
 		}
 	}
 
@@ -351,8 +348,7 @@ public class Score : MonoBehaviour {
         {
 			ad.Destroy();
 			ad = new InterstitialAd(every100ad);
-			AdRequest request2 = new AdRequest.Builder().Build();
-			ad.LoadAd(request2);
+			ad.LoadAd(new AdRequest.Builder().Build());
         }
 		Social.ReportScore(count, leaderboard, (bool success) => { });
 	}
