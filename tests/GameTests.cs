@@ -7,7 +7,7 @@ using Xunit;
 // The tests share the static PlayerPrefs and the console.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The game's jobs, run through the start's own scene and messages, each from a clean PlayerPrefs;
+// Each test plays the game through the start's own scene and messages, from a clean PlayerPrefs;
 // what the stand-ins were asked is read from the lines they print.
 public class GameTests
 {
@@ -37,7 +37,6 @@ public class GameTests
 		Assert.Equal(printed, Lines());
 	}
 
-	// Job 1
 	[Fact]
 	public void A_first_launch_saves_an_empty_start_and_starts_the_services()
 	{
@@ -52,7 +51,6 @@ public class GameTests
 			"[Mobile Ads] interstitial INTERSTITIAL_AD_UNIT_ID loaded" }, Lines());
 	}
 
-	// Job 2
 	[Fact]
 	public void A_tap_moves_the_button_plays_its_sounds_and_saves_and_reports_the_count()
 	{
@@ -69,7 +67,6 @@ public class GameTests
 		Assert.Equal(1, Count("[Mobile Ads] interstitial INTERSTITIAL_AD_UNIT_ID destroyed"));
 	}
 
-	// Job 3
 	[Fact]
 	public void Reaching_50_unlocks_the_first_achievement_with_its_panel()
 	{
@@ -88,7 +85,6 @@ public class GameTests
 		Assert.Equal(1, Count("[Play Games] achievement ACHIEVEMENT_14_ID at 100%"));
 	}
 
-	// Job 4
 	[Fact]
 	public void The_next_button_hides_the_panel_and_shows_the_interstitial()
 	{
@@ -101,7 +97,6 @@ public class GameTests
 		Assert.Contains("[Mobile Ads] interstitial INTERSTITIAL_AD_UNIT_ID shown", Lines());
 	}
 
-	// Job 5
 	[Fact]
 	public void A_rewarded_video_watched_to_the_end_adds_200()
 	{
@@ -114,7 +109,6 @@ public class GameTests
 		Assert.Equal(new[] { "[Audio] ClickSound played", "[Unity Ads] rewardedVideo watched to the end" }, Lines().Take(2));
 	}
 
-	// Job 6
 	[Fact]
 	public void A_restart_brings_back_the_count_and_the_unlocked_achievements()
 	{
@@ -127,7 +121,6 @@ public class GameTests
 		Assert.Equal(1, Count("[Play Games] achievement ACHIEVEMENT_14_ID at 100%"));
 	}
 
-	// Jobs 7 and 8
 	[Fact]
 	public void The_leaderboard_button_opens_the_leaderboard()
 	{
